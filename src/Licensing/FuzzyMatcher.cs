@@ -1,0 +1,114 @@
+using System;
+
+namespace Licensing
+{
+    class FuzzyMatcher
+    {
+        #region ReadScore
+        private static Int32 ReadScore(String helpColumn)
+        {
+            try
+            {
+                String s = helpColumn;
+                if (s == String.Empty)
+                    return -1;
+                Int32 startPos = s.IndexOf(StringLookup.Get(24809));
+                if (startPos < 0) return -1;
+                startPos += StringLookup.Get(24809).Length;
+                Int32 endPos = s.IndexOf(StringLookup.Get(8468), startPos);
+                if (endPos < 0) return -1;
+                return Int32.Parse(s.Substring(startPos, endPos - startPos));
+            }
+            catch
+            {
+                return -1;
+            }
+        }
+        #endregion
+        #region WriteScore
+        private static String WriteScore(Int32 score, String helpColumn)
+        {
+            try
+            {
+                String s = helpColumn;
+                if (s == String.Empty)
+                    return StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
+
+                Int32 startPos = s.IndexOf(StringLookup.Get(24809));
+                if (startPos < 0)
+                {
+                    return helpColumn = helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
+                }
+                startPos += StringLookup.Get(24809).Length;
+                Int32 endPos = s.IndexOf(StringLookup.Get(8468), startPos);
+                if (endPos < 0)
+                {
+                    return helpColumn = helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
+                }
+                return s.Substring(0, startPos) + score.ToString() + s.Substring(endPos, helpColumn.Length - endPos);
+            }
+
+            catch
+            {
+                return helpColumn;
+            }
+        }
+        #endregion
+
+        #region IsNearMatch
+        public static Boolean IsNearMatch(String source, String target, Int32 minScore, Int32 maxScore)
+        {
+            try
+            {
+                if (source == target)
+                {
+                    if (minScore == 100)
+                        return true;
+                    return false;
+                }
+                else
+                {
+                    VideoThumbnailCreator.Levenshtein obj = new VideoThumbnailCreator.Levenshtein();
+                    var result = 100 - obj.ComputeDistance(source, target);
+                    if (result > minScore && result <= maxScore)
+                        return true;
+                }
+            }
+            catch
+            {
+                return false;
+            }
+            return false;
+        }
+        #endregion
+        #region FuzzyMatch
+        public static VideoThumbnailCreator.FuzzyMatchResult FuzzyMatch(String source, String target, String helpColumn)
+        {
+            try
+            {
+                VideoThumbnailCreator.Levenshtein obj = new VideoThumbnailCreator.Levenshtein();
+                var result = 100 - obj.ComputeDistance(source, target);
+                if (result >= 90)
+                {
+                    Int32 helpcorrupt = ReadScore(helpColumn);
+                    if (helpcorrupt == -1)
+                    {
+                        String helpcolumn = WriteScore(result, helpColumn);
+                        return new VideoThumbnailCreator.FuzzyMatchResult { IsFuzzy = true, helpcolumn = helpcolumn };
+                    }
+                    if (helpcorrupt < result)
+                    {
+                        String helpcolumn = WriteScore(result, helpColumn);
+                        return new VideoThumbnailCreator.FuzzyMatchResult { IsFuzzy = true, helpcolumn = helpcolumn };
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.ToString());
+            }
+            return new VideoThumbnailCreator.FuzzyMatchResult { IsFuzzy = false };
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace VideoThumbnailCreator
+{
+    public class SettingsHelper
+    {
+        public static Boolean RenMove = false;
+    }
+}
