@@ -133,7 +133,7 @@ namespace Licensing
                 }
 
                 Levenshtein levenshtein = new Levenshtein();
-                int score = 100 - levenshtein.iLD(machineCode + LocalizedText.Translate(StringLookup.GetString(3890)), licenseKey);
+                int score = 100 - levenshtein.ComputeDistance(machineCode + LocalizedText.Translate(StringLookup.GetString(3890)), licenseKey);
                 if (score == 100)
                 {
                     if (frmMain.Instance == null)
@@ -207,7 +207,7 @@ namespace Licensing
                     {
                         restartPeriod = true;
                     }
-                    else if (int.Parse(Messages.CurrentLimit) > int.Parse(expiryText))
+                    else if (int.Parse(Messages.BuildNumber) > int.Parse(expiryText))
                     {
                         restartPeriod = true;
                     }
@@ -218,7 +218,7 @@ namespace Licensing
                 }
 
                 Levenshtein levenshtein = new Levenshtein();
-                int score = 100 - levenshtein.iLD(licenseType, LocalizedText.Translate(StringLookup.GetString(3988)));
+                int score = 100 - levenshtein.ComputeDistance(licenseType, LocalizedText.Translate(StringLookup.GetString(3988)));
                 if (!restartPeriod && score - 1 == slots.GetUpperBound(0))
                 {
                     frmPurchase expiredForm = new frmPurchase(DisplayMessageType1.License_Expired, startDate, endDate);

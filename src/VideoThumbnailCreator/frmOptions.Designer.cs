@@ -215,7 +215,7 @@ namespace VideoThumbnailCreator
             // 
             // btnCancel
             // 
-            this.btnCancel.Image = global::Licensing.Icons.exit;
+            this.btnCancel.Image = global::Licensing.Icons.ExitImage;
             resources.ApplyResources(this.btnCancel, "btnCancel");
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.UseVisualStyleBackColor = true;

@@ -23,7 +23,7 @@ namespace VideoThumbnailCreator
 
         private static string SameAsSourceFolderText
         {
-            get { return LocalizedText.Get(StringLookup.GetString(17385)); }
+            get { return LocalizedText.Translate(StringLookup.GetString(17385)); }
         }
 
         private static string RecentFoldersSeparator

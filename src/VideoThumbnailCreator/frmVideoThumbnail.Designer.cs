@@ -1,6 +1,6 @@
 namespace VideoThumbnailCreator {
     partial class frmVideoThumbnail {
-        private System.Windows.Forms.IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
@@ -55,7 +55,7 @@ namespace VideoThumbnailCreator {
             // 
             resources.ApplyResources(this.btnCancel, "btnCancel");
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Image = global::Licensing.Icons.exit;
+            this.btnCancel.Image = global::Licensing.Icons.ExitImage;
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);

@@ -50,7 +50,7 @@ namespace VideoThumbnailCreator {
                 // let user know this is the first occurrance they are opening this window too after...
                 // ...saving a new video file. hopefully we can prevent them from getting confused 
                 // about anomalies
-                Messages.ErrorReport(StringLookup.Get(11437));
+                Messages.ShowError(StringLookup.Get(11437));
             }
 
             // check for a saved timespan that is not within the bounds of the video duration.
@@ -164,20 +164,20 @@ namespace VideoThumbnailCreator {
                                           numMinutes.Value,
                             (int) numSeconds.Value,
                             (int) numMsecs.Value*100);
-                        string timeSpan = TimeFormatter.GetHoursMinutesSecondsMsecsFormat((int)t.TotalMilliseconds);
+                        string timeSpan = TimeFormatter.ConvertMsecsToHHMMSSmmm((int)t.TotalMilliseconds);
 
                         if (chkReverseTimePosition.Checked) {
                             // When reversed, the position is counted back from the end of the
                             // video. For example, with a duration of 120,000 ms and an input of
                             // 10,000 ms, the frame is taken at 110,000 ms.
-                            timeSpan = TimeFormatter.GetHoursMinutesSecondsMsecsFormat(_videoDurationMsecs - (int)t.TotalMilliseconds);
+                            timeSpan = TimeFormatter.ConvertMsecsToHHMMSSmmm(_videoDurationMsecs - (int)t.TotalMilliseconds);
                         }
 
                         ThumbnailGenerator vss = new ThumbnailGenerator(_videoFilepath, timeSpan);
-                        pictureBox.Image = vss.img;
-                        ThumbnailImage = vss.img;
+                        pictureBox.Image = vss.Thumbnail;
+                        ThumbnailImage = vss.Thumbnail;
                         _videoScreenshotTimespan = timeSpan;
-                        ThumbnailImageFilepath = vss.imageFileName;
+                        ThumbnailImageFilepath = vss.OutputPath;
                     } catch {
                         pictureBox.Image = null;
                         ThumbnailImage = null;
@@ -204,13 +204,13 @@ namespace VideoThumbnailCreator {
                         // ms video gives 50,000 ms. The cast to int truncates any fractional
                         // milliseconds.
                         decimal newPosition = milliseconds * durationPercentageValue;
-                        string timeSpan = TimeFormatter.GetHoursMinutesSecondsMsecsFormat((int)newPosition);
+                        string timeSpan = TimeFormatter.ConvertMsecsToHHMMSSmmm((int)newPosition);
 
                         ThumbnailGenerator vss = new ThumbnailGenerator(_videoFilepath, timeSpan);
-                        pictureBox.Image = vss.img;
-                        ThumbnailImage = vss.img;
+                        pictureBox.Image = vss.Thumbnail;
+                        ThumbnailImage = vss.Thumbnail;
                         _videoScreenshotTimespan = timeSpan;
-                        ThumbnailImageFilepath = vss.imageFileName;
+                        ThumbnailImageFilepath = vss.OutputPath;
                     } catch {
                         pictureBox.Image = null;
                         ThumbnailImage = null;
@@ -260,7 +260,7 @@ namespace VideoThumbnailCreator {
                 // make sure percentage is good
                 decimal value = GetDurationPercentageComboBoxValue();
                 if (value < 0) {
-                    Messages.ErrorReport(StringLookup.Get(24005));
+                    Messages.ShowError(StringLookup.Get(24005));
                     return;
                 }
             }

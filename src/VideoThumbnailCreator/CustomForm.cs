@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace VideoThumbnailCreator
+{
+    public class CustomForm : Form
+    {
+    }
+}
