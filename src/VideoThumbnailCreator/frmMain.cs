@@ -10,6 +10,98 @@ namespace VideoThumbnailCreator
 {
     public partial class frmMain : CustomForm
     {
+		public static frmMain Instance = null;
+		public DataTable dt = new DataTable();
+		private bool cdc15fcc010153095547a799d8644a0c4 = false;
+
+		public frmMain()
+		{
+			InitializeComponent();
+			Instance = this;
+
+			dt.Columns.Add("Filepath", typeof(string));
+			dt.Columns.Add("Thumbnail", typeof(Bitmap));
+			dt.Columns.Add("DefaultTimePosition", typeof(bool));
+			dt.Columns.Add("DefaultTimePositiionMsecs", typeof(int));
+			dt.Columns.Add("DefaultImageFilepath", typeof(string));
+			dt.Columns.Add("DefaultThumbnailImage", typeof(Image));
+			dt.Columns.Add("DefaultThumbnailImageFilepath", typeof(string));
+			dt.Columns.Add("ExtractFF", typeof(int));
+			dt.Columns.Add("ReverseTimePosition", typeof(bool));
+			dt.Columns.Add("ImageFromDurationPercentage", typeof(bool));
+			dt.Columns.Add("DurationPercentageText", typeof(string));
+			dt.Columns.Add("DurationPercentage", typeof(decimal));
+			dt.Columns.Add("ffmpegInfo", typeof(FFMPEGInfo));
+
+			dgVideo.DataSource = dt;
+			// Only the file and its strip are shown; the other columns carry the row's settings.
+			foreach (DataGridViewColumn column in dgVideo.Columns)
+			{
+				column.Visible = column.Name == "Filepath" || column.Name == "Thumbnail";
+			}
+			dgVideo.Columns["Thumbnail"].Width = 704;
+			dgVideo.Columns["Thumbnail"].DefaultCellStyle.NullValue = null;
+			cdc15fcc010153095547a799d8644a0c4 = true;
+		}
+
+		/// <summary>
+		/// The first row's video, or an empty string when no video is listed.
+		/// </summary>
+		public string CurrentFirstFilepath
+		{
+			get { return dt.Rows.Count > 0 ? dt.Rows[0]["Filepath"].ToString() : string.Empty; }
+		}
+
+		private void btnAddVideos_Click(object sender, EventArgs e)
+		{
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Multiselect = true;
+			if (ofd.ShowDialog() == DialogResult.OK)
+			{
+				AddVideos(ofd.FileNames);
+			}
+		}
+
+		/// <summary>
+		/// Each video becomes a row with the current thumbnail settings and its duration, which
+		/// dgVideo_CellDoubleClick hands on from ExtractFF.
+		/// </summary>
+		public void AddVideos(string[] filepaths)
+		{
+			foreach (string filepath in filepaths)
+			{
+				FFMPEGInfo info = new FFMPEGInfo(filepath);
+				DataRow row = dt.NewRow();
+				row["Filepath"] = filepath;
+				row["DefaultTimePosition"] = Properties.Settings.Default.DefaultTimePosition;
+				row["DefaultTimePositiionMsecs"] = Properties.Settings.Default.DefaultTimePositiionMsecs;
+				row["DefaultImageFilepath"] = Properties.Settings.Default.DefaultImageFilepath;
+				row["DefaultThumbnailImageFilepath"] = String.Empty;
+				row["ExtractFF"] = info.DurationMsecs;
+				row["ReverseTimePosition"] = Properties.Settings.Default.ReverseTimePosition;
+				row["ImageFromDurationPercentage"] = Properties.Settings.Default.ImageFromDurationPercentage;
+				row["DurationPercentageText"] = Properties.Settings.Default.DurationPercentageText;
+				row["DurationPercentage"] = Properties.Settings.Default.DurationPercentage;
+				row["ffmpegInfo"] = info;
+				dt.Rows.Add(row);
+			}
+		}
+
+		/// <summary>
+		/// Keeps the settings for the next run and deletes the temporary frames.
+		/// </summary>
+		private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			Properties.Settings.Default.Save();
+			foreach (string file in Messages.c31fdeb64b80d0c92d011062951c5fd8b)
+			{
+				if (File.Exists(file))
+				{
+					File.Delete(file);
+				}
+			}
+		}
+
 		private void dgVideo_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if ( cdc15fcc010153095547a799d8644a0c4)
@@ -158,7 +250,7 @@ namespace VideoThumbnailCreator
 								// first, then image, then percentage.
 								if (Properties.Settings.Default.DefaultTimePosition)
 								{
-									pickedText = LocalizedText.Translate("Time position") + ": " + DurationFormatter.ConvertMsecsToHHMMSSmmm(Properties.Settings.Default.DefaultTimePositiionMsecs);
+									pickedText = LocalizedText.Translate("Time position") + ": " + TimeFormatter.ConvertMsecsToHHMMSSmmm(Properties.Settings.Default.DefaultTimePositiionMsecs);
 									if (Properties.Settings.Default.ReverseTimePosition)
 									{
 										pickedText += " " + LocalizedText.Translate("[reverse]");
@@ -260,10 +352,10 @@ namespace VideoThumbnailCreator
 
 										ThumbnailGenerator ff = new ThumbnailGenerator(filepath, outputTime);
 										
-										currentRow["DefaultThumbnailImage"] = ff.ThumbnailImage;
-										currentRow["DefaultThumbnailImageFilepath"] = ff.ThumbnailImageFilepath;
+										currentRow["DefaultThumbnailImage"] = ff.Thumbnail;
+										currentRow["DefaultThumbnailImageFilepath"] = ff.OutputPath;
 
-										defaultThumbnailImage = ff.ThumbnailImage;
+										defaultThumbnailImage = ff.Thumbnail;
 									}
 									else if (Properties.Settings.Default.ImageFromDurationPercentage)
 									{
@@ -281,7 +373,7 @@ namespace VideoThumbnailCreator
 
                                         // When no frame could be extracted, the thumbnail is
                                         // cleared and the strip is left as it was.
-                                        if ( ff.ThumbnailImage == null)
+                                        if ( ff.Thumbnail == null)
                                         {
                                             currentRow["DefaultThumbnailImage"] = null;
 										    currentRow["DefaultThumbnailImageFilepath"] = String.Empty;
@@ -289,10 +381,10 @@ namespace VideoThumbnailCreator
                                             continue;
                                         }
 
-										currentRow["DefaultThumbnailImage"] = ff.ThumbnailImage;
-										currentRow["DefaultThumbnailImageFilepath"] = ff.ThumbnailImageFilepath;
+										currentRow["DefaultThumbnailImage"] = ff.Thumbnail;
+										currentRow["DefaultThumbnailImageFilepath"] = ff.OutputPath;
 
-										defaultThumbnailImage = ff.ThumbnailImage;
+										defaultThumbnailImage = ff.Thumbnail;
 									}
 
 									Bitmap b = new Bitmap(700, 110);
@@ -369,7 +461,7 @@ namespace VideoThumbnailCreator
 										string pickedText = "";
 										if (Properties.Settings.Default.DefaultTimePosition)
 										{
-											pickedText = LocalizedText.Translate("Time position") + ": " + DurationFormatter.ConvertMsecsToHHMMSSmmm(Properties.Settings.Default.DefaultTimePositiionMsecs);
+											pickedText = LocalizedText.Translate("Time position") + ": " + TimeFormatter.ConvertMsecsToHHMMSSmmm(Properties.Settings.Default.DefaultTimePositiionMsecs);
 											if (Properties.Settings.Default.ReverseTimePosition)
 											{
 												pickedText += " " + LocalizedText.Translate("[reverse]");
