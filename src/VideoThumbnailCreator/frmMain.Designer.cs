@@ -8,6 +8,8 @@ namespace VideoThumbnailCreator
         {
             this.c7ddc5fa59e9f2b18b18fe61c766b98cd = new System.ComponentModel.Container();
             this.dgVideo = new System.Windows.Forms.DataGridView();
+            this.Filepath = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Thumbnail = new System.Windows.Forms.DataGridViewImageColumn();
             this.btnAddVideos = new System.Windows.Forms.Button();
             this.btnOptions = new System.Windows.Forms.Button();
             this.btnCopyThumbnails = new System.Windows.Forms.Button();
@@ -51,6 +53,9 @@ namespace VideoThumbnailCreator
             this.dgVideo.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgVideo.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.Filepath,
+            this.Thumbnail});
             this.dgVideo.Location = new System.Drawing.Point(12, 48);
             this.dgVideo.Name = "dgVideo";
             this.dgVideo.ReadOnly = true;
@@ -58,7 +63,24 @@ namespace VideoThumbnailCreator
             this.dgVideo.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgVideo.Size = new System.Drawing.Size(1000, 500);
             this.dgVideo.TabIndex = 3;
+            this.dgVideo.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgVideo_CellFormatting);
             this.dgVideo.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgVideo_CellDoubleClick);
+            // 
+            // Filepath
+            // 
+            this.Filepath.DataPropertyName = "Filepath";
+            this.Filepath.HeaderText = "Video";
+            this.Filepath.Name = "Filepath";
+            this.Filepath.ReadOnly = true;
+            this.Filepath.Width = 250;
+            // 
+            // Thumbnail
+            // 
+            this.Thumbnail.DataPropertyName = "Thumbnail";
+            this.Thumbnail.HeaderText = "Thumbnail";
+            this.Thumbnail.Name = "Thumbnail";
+            this.Thumbnail.ReadOnly = true;
+            this.Thumbnail.Width = 704;
             // 
             // frmMain
             // 
@@ -75,6 +97,8 @@ namespace VideoThumbnailCreator
         }
 
         private System.Windows.Forms.DataGridView dgVideo;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Filepath;
+        private System.Windows.Forms.DataGridViewImageColumn Thumbnail;
         private System.Windows.Forms.Button btnAddVideos;
         private System.Windows.Forms.Button btnOptions;
         private System.Windows.Forms.Button btnCopyThumbnails;

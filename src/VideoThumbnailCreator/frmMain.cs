@@ -33,14 +33,10 @@ namespace VideoThumbnailCreator
 			dt.Columns.Add("DurationPercentage", typeof(decimal));
 			dt.Columns.Add("ffmpegInfo", typeof(FFMPEGInfo));
 
+			// Only the designer's Filepath and Thumbnail columns are shown; the other columns carry
+			// the row's settings.
+			dgVideo.AutoGenerateColumns = false;
 			dgVideo.DataSource = dt;
-			// Only the file and its strip are shown; the other columns carry the row's settings.
-			foreach (DataGridViewColumn column in dgVideo.Columns)
-			{
-				column.Visible = column.Name == "Filepath" || column.Name == "Thumbnail";
-			}
-			dgVideo.Columns["Thumbnail"].Width = 704;
-			dgVideo.Columns["Thumbnail"].DefaultCellStyle.NullValue = null;
 			cdc15fcc010153095547a799d8644a0c4 = true;
 		}
 
@@ -84,6 +80,19 @@ namespace VideoThumbnailCreator
 				row["DurationPercentage"] = Properties.Settings.Default.DurationPercentage;
 				row["ffmpegInfo"] = info;
 				dt.Rows.Add(row);
+			}
+		}
+
+		/// <summary>
+		/// A row whose strip is not drawn yet shows an empty cell; Mono's image cell cannot
+		/// format a database null itself.
+		/// </summary>
+		private void dgVideo_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+		{
+			if (e.Value == System.DBNull.Value)
+			{
+				e.Value = null;
+				e.FormattingApplied = true;
 			}
 		}
 
