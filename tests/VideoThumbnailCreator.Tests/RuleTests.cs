@@ -43,7 +43,7 @@ namespace VideoThumbnailCreator.Tests
             WhenMessageShown();
             frmVideoThumbnail dialog = new frmVideoThumbnail(MakeClip("clip.mp4", 1), 1000, true, 5000, "", false, false, 0, "");
             dialog.Show();
-            ((Button)dialog.Controls["btnOK"]).PerformClick();
+            Click(dialog, "btnOK");
 
             Assert.Equal(DialogResult.OK, dialog.DialogResult);
             Assert.True(Settings.Default.DefaultTimePosition);

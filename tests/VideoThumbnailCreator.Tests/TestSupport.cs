@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using VideoThumbnailCreator;
 using VideoThumbnailCreator.Properties;
 using Xunit;
 
