@@ -78,7 +78,10 @@ namespace VideoThumbnailCreator.Tests
         public void SavingThePreviewWritesAJpeg()
         {
             string video = MakeClip("clip.mp4", 1);
-            frmVideoThumbnail dialog = new frmVideoThumbnail(video, 1000, false, 0, MakeImage("picture.png"), false, false, 0, "");
+            // The image stands apart: Mono's file dialog can hang closing while it makes
+            // thumbnails of the images in its folder.
+            Directory.CreateDirectory(Path.Combine(folder, "images"));
+            frmVideoThumbnail dialog = new frmVideoThumbnail(video, 1000, false, 0, MakeImage(Path.Combine("images", "picture.png")), false, false, 0, "");
             dialog.Show();
             WhenShown(f => f is not frmVideoThumbnail && f.Modal, f => f.AcceptButton.PerformClick());
             Click(dialog, "btnQuickSave");
