@@ -126,7 +126,8 @@ namespace VideoThumbnailCreator {
             // Skip regenerating while the slider is being dragged. tbTimePosition_Scroll sets the
             // numeric boxes, and each box fires ValueChanged, which calls back here. Without this
             // guard, a single drag would grab a frame for every step. The flag is cleared in
-            // tbTimePosition_MouseUp, which then makes one final call.
+            // tbTimePosition_MouseUp, or at the end of tbTimePosition_Scroll when no mouse button
+            // is down, which then makes one final call.
             if (_userIsDraggingTbValueChanged) {
                 // do not update...user is not finished dragging slider yet
                 return;
@@ -297,6 +298,11 @@ namespace VideoThumbnailCreator {
             numMinutes.Value = t.Minutes;
             numSeconds.Value = t.Seconds;
             numMsecs.Value = t.Milliseconds / 100;
+            // Keys and the mouse wheel move the slider with no mouse-up to follow.
+            if (Control.MouseButtons == MouseButtons.None) {
+                _userIsDraggingTbValueChanged = false;
+                TimePositionScreenshot();
+            }
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using Licensing;
 using VideoThumbnailCreator.Properties;
@@ -48,6 +49,18 @@ namespace VideoThumbnailCreator.Tests
             Assert.Equal(DialogResult.OK, dialog.DialogResult);
             Assert.True(Settings.Default.DefaultTimePosition);
             Assert.Equal(0, Settings.Default.DefaultTimePositiionMsecs);
+        }
+
+        [Fact]
+        public void SliderMovedByKeysLeavesLaterPreviewsOn()
+        {
+            frmVideoThumbnail dialog = new frmVideoThumbnail(MakeClip("clip.mp4", 1), 1000, true, 0, "", false, false, 0, "");
+            dialog.Show();
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog.Controls["tbTimePosition"], new object[] { new KeyEventArgs(Keys.Right) });
+            int frames = Messages.c31fdeb64b80d0c92d011062951c5fd8b.Count;
+
+            ((NumericUpDown)dialog.Controls["numSeconds"]).Value = 1;
+            Assert.Equal(frames + 1, Messages.c31fdeb64b80d0c92d011062951c5fd8b.Count);
         }
 
         [Fact]
