@@ -178,7 +178,8 @@ namespace VideoThumbnailCreator {
                         pictureBox.Image = vss.Thumbnail;
                         ThumbnailImage = vss.Thumbnail;
                         _videoScreenshotTimespan = timeSpan;
-                        ThumbnailImageFilepath = vss.OutputPath;
+                        // Without a frame there is no file to hand on.
+                        ThumbnailImageFilepath = vss.Thumbnail == null ? "" : vss.OutputPath;
                     } catch {
                         pictureBox.Image = null;
                         ThumbnailImage = null;
@@ -211,7 +212,8 @@ namespace VideoThumbnailCreator {
                         pictureBox.Image = vss.Thumbnail;
                         ThumbnailImage = vss.Thumbnail;
                         _videoScreenshotTimespan = timeSpan;
-                        ThumbnailImageFilepath = vss.OutputPath;
+                        // Without a frame there is no file to hand on.
+                        ThumbnailImageFilepath = vss.Thumbnail == null ? "" : vss.OutputPath;
                     } catch {
                         pictureBox.Image = null;
                         ThumbnailImage = null;

@@ -62,6 +62,16 @@ namespace VideoThumbnailCreator.Tests
         }
 
         [Fact]
+        public void TimePositionWithoutAFrameDrawsAStripWithAnEmptyBox()
+        {
+            Settings.Default.DefaultTimePosition = true;
+            frmMain main = ChooseImage("", false, MakeClip("clip.mp4", 1));
+
+            Assert.IsType<System.Drawing.Bitmap>(main.dt.Rows[0]["Thumbnail"]);
+            Assert.Equal("", main.dt.Rows[0]["DefaultThumbnailImageFilepath"]);
+        }
+
+        [Fact]
         public void ImageAppliedToAllVideosDrawsEveryStrip()
         {
             string image = MakeImage("picture.png");
