@@ -117,7 +117,7 @@ namespace VideoThumbnailCreator
 			{
 				if ( dgVideo.CurrentRow != null && dgVideo.CurrentRow.Index >= 0)
 				{
-					DataRow currentRow = dt.Rows[dgVideo.CurrentRow.Index];
+					DataRow currentRow = ((DataRowView)dgVideo.CurrentRow.DataBoundItem).Row;
 
 
 					// These parses throw if a column holds text that cannot be read as the

@@ -41,13 +41,18 @@ namespace VideoThumbnailCreator.Tests
             frmMain main = new frmMain();
             main.Show();
             main.AddVideos(videos);
+            PressOkForRow(main, 0, applyToAllVideos);
+            return main;
+        }
+
+        private void PressOkForRow(frmMain main, int row, bool applyToAllVideos)
+        {
             WhenShown(f => f is frmVideoThumbnail, f =>
             {
                 ((frmVideoThumbnail)f).chkApplyToAllVideos.Checked = applyToAllVideos;
                 Click(f, "btnOK");
             });
-            DoubleClickRow(main, 0);
-            return main;
+            DoubleClickRow(main, row);
         }
 
         [Fact]
@@ -59,6 +64,12 @@ namespace VideoThumbnailCreator.Tests
             Assert.IsType<System.Drawing.Bitmap>(main.dt.Rows[0]["Thumbnail"]);
             Assert.Equal(image, main.dt.Rows[0]["DefaultThumbnailImageFilepath"]);
             Assert.Equal(DBNull.Value, main.dt.Rows[1]["Thumbnail"]);
+
+            // Sorted by name from the last, the grid shows b.mp4 first.
+            DataGridView grid = (DataGridView)main.Controls["dgVideo"];
+            grid.Sort(grid.Columns["Filepath"], System.ComponentModel.ListSortDirection.Descending);
+            PressOkForRow(main, 0, false);
+            Assert.IsType<System.Drawing.Bitmap>(main.dt.Rows[1]["Thumbnail"]);
         }
 
         [Fact]
