@@ -534,6 +534,11 @@ namespace VideoThumbnailCreator
                     // the same base name that share an output folder end up with one file, and the
                     // later row's copy wins.
                     string outputImageFilepath = Path.Combine(outputFolder, Path.GetFileNameWithoutExtension(filepath) + ".jpg");
+                    // A thumbnail that already is that file stays as it is.
+                    if (string.Equals(Path.GetFullPath(thumbnailImageFilepath), Path.GetFullPath(outputImageFilepath), StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
                     if (File.Exists(outputImageFilepath))
                     {
                         // Delete if it exists

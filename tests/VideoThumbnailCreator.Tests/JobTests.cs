@@ -115,7 +115,8 @@ namespace VideoThumbnailCreator.Tests
         public void CopyThumbnailsBesideTheVideosOrIntoTheOutputFolder()
         {
             string image = MakeImage("picture.png");
-            frmMain main = ChooseImage(image, false, MakeClip("clip.mp4", 1));
+            string video = MakeClip("clip.mp4", 1);
+            frmMain main = ChooseImage(image, false, video);
 
             WhenMessageShown();
             Click(main, "btnCopyThumbnails");
@@ -127,6 +128,13 @@ namespace VideoThumbnailCreator.Tests
             WhenMessageShown();
             Click(main, "btnCopyThumbnails");
             Assert.True(File.Exists(Path.Combine(output, "clip.jpg")));
+
+            // The copy beside the video, chosen as its image, stays where it is.
+            Settings.Default.OutputFolderIndex = 0;
+            main = ChooseImage(Path.Combine(folder, "clip.jpg"), false, video);
+            WhenMessageShown();
+            Click(main, "btnCopyThumbnails");
+            Assert.Equal(File.ReadAllBytes(image), File.ReadAllBytes(Path.Combine(folder, "clip.jpg")));
         }
 
         [Fact]
