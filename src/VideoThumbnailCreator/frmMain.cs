@@ -238,6 +238,7 @@ namespace VideoThumbnailCreator
 								}
 
 								g.DrawImage(thumbnailImageContainerBitmap, new Rectangle(x, y, 156, 100));
+								thumbnailImageContainerBitmap.Dispose();
 
 								g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
@@ -276,6 +277,7 @@ namespace VideoThumbnailCreator
 
 								g.DrawString(pickedText, textFont, Brushes.Black, new PointF(x, y));
 								y += textFont.Height + 4;
+								textFont.Dispose();
 							}
 
 							currentRow["Thumbnail"] = b;
@@ -452,6 +454,7 @@ namespace VideoThumbnailCreator
 										}
 
 										g.DrawImage(thumbnailImageContainerBitmap, new Rectangle(x, y, 156, 100));
+										thumbnailImageContainerBitmap.Dispose();
 
 										g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
@@ -487,6 +490,7 @@ namespace VideoThumbnailCreator
 
 										g.DrawString(pickedText, textFont, Brushes.Black, new PointF(x, y));
 										y += textFont.Height + 4;
+										textFont.Dispose();
 									}
 
 									currentRow["Thumbnail"] = b;
@@ -498,6 +502,7 @@ namespace VideoThumbnailCreator
 							}
 						}
 					}
+					frmThumbnail.Dispose();
 
 					// The cursor is reset on every path that reaches here, including a cancelled
 					// dialog.
@@ -510,6 +515,7 @@ namespace VideoThumbnailCreator
 		{
 			frmOptions frm = new frmOptions();
 			DialogResult result = frm.ShowDialog(this);
+			frm.Dispose();
 		}
 
         private void btnCopyThumbnails_Click(object sender, EventArgs e)

@@ -134,6 +134,7 @@ namespace VideoThumbnailCreator {
             }
 
             this.Cursor = Cursors.WaitCursor;
+            Image previousImage = ThumbnailImage;
             try {
                 if (rbImage.Checked) {
                     try {
@@ -222,6 +223,10 @@ namespace VideoThumbnailCreator {
                     }
                 }
             } finally {
+                // The replaced preview is released, so that it keeps no image file open.
+                if (previousImage != null && previousImage != ThumbnailImage) {
+                    previousImage.Dispose();
+                }
                 // A null cursor restores the form's default cursor, even when a grab fails.
                 this.Cursor = null;
             }
