@@ -34,6 +34,7 @@ namespace Licensing
             ImageComboItem item;
             Size size = imageList.ImageSize;
             Rectangle rect = ea.Bounds;
+            SolidBrush brush = new SolidBrush(ea.ForeColor);
 
             try
             {
@@ -42,25 +43,26 @@ namespace Licensing
                 if (item.ImageIndex != -1)
                 {
                     imageList.Draw ( ea.Graphics, rect.Left, rect.Top, item.ImageIndex);
-                    ea.Graphics.DrawString( item.Text, ea.Font, new SolidBrush(ea.ForeColor), rect.Left + size.Width, rect.Top);
+                    ea.Graphics.DrawString( item.Text, ea.Font, brush, rect.Left + size.Width, rect.Top);
                 }
                 else
                 {
-                    ea.Graphics.DrawString(item.Text, ea.Font, new SolidBrush(ea.ForeColor), rect.Left, rect.Top);
+                    ea.Graphics.DrawString(item.Text, ea.Font, brush, rect.Left, rect.Top);
                 }
             }
             catch
             {
                 if (ea.Index != -1)
                 {
-                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, new SolidBrush(ea.ForeColor), rect.Left, rect.Top);
+                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, brush, rect.Left, rect.Top);
                 }
                 else
                 {
-                    ea.Graphics.DrawString(this.Text, ea.Font, new SolidBrush(ea.ForeColor), rect.Left, rect.Top);
+                    ea.Graphics.DrawString(this.Text, ea.Font, brush, rect.Left, rect.Top);
 
                 }
             }
+            brush.Dispose();
             base.OnDrawItem(ea);
         }
     }
