@@ -174,13 +174,10 @@ namespace VideoThumbnailCreator
 							// and the text column starts at x = 170.
 							Bitmap b = new Bitmap(700, 110);
 
-							int intDurationMsecs = -1;
 							FFMPEGInfo info = (FFMPEGInfo)currentRow["ffmpegInfo"];
 
 							using (Graphics g = Graphics.FromImage(b))
 							{
-								string durationMid = TimeFormatter.ConvertMsecsToHHMMSSmmm(info.DurationMsecs / 2);
-
 								int x = 5;
 								int y = 5;
 								g.FillRectangle(Brushes.Black, new Rectangle(x, y, 156, 100));
@@ -251,7 +248,6 @@ namespace VideoThumbnailCreator
 								y += textFont.Height + 4;
 
 								string durationText = LocalizedText.Translate("Duration") + ": " + info.DurationStr;
-								intDurationMsecs = info.DurationMsecs;
 								g.DrawString(durationText, textFont, Brushes.Black, new PointF(x, y));
 								y += textFont.Height + 4;
 
@@ -370,7 +366,7 @@ namespace VideoThumbnailCreator
 									}
 									else if (Properties.Settings.Default.ImageFromDurationPercentage)
 									{
-										decimal decDurationMsecs = (decimal)info.DurationMsecs;
+										decimal decDurationMsecs = info.DurationMsecs;
 
 										// The percentage is multiplied in directly, so the setting
 										// is a fraction. For example, 0.25 times 120000 ms gives
@@ -400,12 +396,8 @@ namespace VideoThumbnailCreator
 
 									Bitmap b = new Bitmap(700, 110);
 
-									int intDurationMsecs = -1;
-
 									using (Graphics g = Graphics.FromImage(b))
 									{
-										string durationMid = TimeFormatter.ConvertMsecsToHHMMSSmmm(info.DurationMsecs / 2);
-
 										int x = 5;
 										int y = 5;
 										g.FillRectangle(Brushes.Black, new Rectangle(x, y, 156, 100));
@@ -466,7 +458,6 @@ namespace VideoThumbnailCreator
 										y += textFont.Height + 4;
 
 										string durationText = LocalizedText.Translate("Duration") + ": " + info.DurationStr;
-										intDurationMsecs = info.DurationMsecs;
 										g.DrawString(durationText, textFont, Brushes.Black, new PointF(x, y));
 										y += textFont.Height + 4;
 
@@ -514,7 +505,7 @@ namespace VideoThumbnailCreator
 		private void btnOptions_Click(object sender, System.EventArgs e)
 		{
 			frmOptions frm = new frmOptions();
-			DialogResult result = frm.ShowDialog(this);
+			frm.ShowDialog(this);
 			frm.Dispose();
 		}
 
