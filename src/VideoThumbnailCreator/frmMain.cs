@@ -26,7 +26,7 @@ namespace VideoThumbnailCreator
 			dt.Columns.Add("DefaultImageFilepath", typeof(string));
 			dt.Columns.Add("DefaultThumbnailImage", typeof(Image));
 			dt.Columns.Add("DefaultThumbnailImageFilepath", typeof(string));
-			dt.Columns.Add("ExtractFF", typeof(int));
+			dt.Columns.Add("DurationMsecs", typeof(int));
 			dt.Columns.Add("ReverseTimePosition", typeof(bool));
 			dt.Columns.Add("ImageFromDurationPercentage", typeof(bool));
 			dt.Columns.Add("DurationPercentageText", typeof(string));
@@ -60,7 +60,7 @@ namespace VideoThumbnailCreator
 
 		/// <summary>
 		/// Each video becomes a row with the current thumbnail settings and its duration, which
-		/// dgVideo_CellDoubleClick hands on from ExtractFF.
+		/// dgVideo_CellDoubleClick hands on from DurationMsecs.
 		/// </summary>
 		public void AddVideos(string[] filepaths)
 		{
@@ -73,7 +73,7 @@ namespace VideoThumbnailCreator
 				row["DefaultTimePositiionMsecs"] = Properties.Settings.Default.DefaultTimePositiionMsecs;
 				row["DefaultImageFilepath"] = Properties.Settings.Default.DefaultImageFilepath;
 				row["DefaultThumbnailImageFilepath"] = String.Empty;
-				row["ExtractFF"] = info.DurationMsecs;
+				row["DurationMsecs"] = info.DurationMsecs;
 				row["ReverseTimePosition"] = Properties.Settings.Default.ReverseTimePosition;
 				row["ImageFromDurationPercentage"] = Properties.Settings.Default.ImageFromDurationPercentage;
 				row["DurationPercentageText"] = Properties.Settings.Default.DurationPercentageText;
@@ -135,7 +135,7 @@ namespace VideoThumbnailCreator
 
 					string strDefaultThumbnailImageFilepath = currentRow["DefaultThumbnailImageFilepath"].ToString();
 					
-					int intExtractFF = int.Parse(currentRow["ExtractFF"].ToString());
+					int intDurationMsecs = int.Parse(currentRow["DurationMsecs"].ToString());
 
 					string filepath = currentRow["Filepath"].ToString();
 
@@ -147,7 +147,7 @@ namespace VideoThumbnailCreator
 					// The wait cursor is set before the dialog opens and is set again after OK,
 					// since the dialog may take time to work.
 					this.Cursor = Cursors.WaitCursor;
-					frmVideoThumbnail frmThumbnail = new frmVideoThumbnail(filepath, intExtractFF, boDefaultTimePosition, intDefaultTimePositiionMsecs, stringDefaultImageFilepath, boReverseTimePosition, boImageFromDurationPercentage, decDurationPercentage, durationPercentageText);
+					frmVideoThumbnail frmThumbnail = new frmVideoThumbnail(filepath, intDurationMsecs, boDefaultTimePosition, intDefaultTimePositiionMsecs, stringDefaultImageFilepath, boReverseTimePosition, boImageFromDurationPercentage, decDurationPercentage, durationPercentageText);
 					DialogResult result = frmThumbnail.ShowDialog();
 					if (result == DialogResult.OK)
 					{
@@ -306,7 +306,7 @@ namespace VideoThumbnailCreator
 
 									strDefaultThumbnailImageFilepath = currentRow["DefaultThumbnailImageFilepath"].ToString();
 									
-									intExtractFF = int.Parse(currentRow["ExtractFF"].ToString());
+									intDurationMsecs = int.Parse(currentRow["DurationMsecs"].ToString());
 
 									filepath = currentRow["Filepath"].ToString();
 

@@ -26,7 +26,7 @@ namespace VideoThumbnailCreator.Tests
 
             Assert.Equal(1, main.dt.Rows.Count);
             DataRow row = main.dt.Rows[0];
-            Assert.Equal(2000, row["ExtractFF"]);
+            Assert.Equal(2000, row["DurationMsecs"]);
             Assert.Equal("00:00:02.00", ((FFMPEGInfo)row["ffmpegInfo"]).DurationStr);
             Assert.Equal(row["Filepath"], main.CurrentFirstFilepath);
         }
