@@ -193,10 +193,10 @@ namespace VideoThumbnailCreator
 									using (Graphics gg = Graphics.FromImage(thumbnailImageContainerBitmap))
 									{
 										gg.Clear(Color.Black);
-										decimal decThumbnailImageWdith = frmThumbnail.ThumbnailImage.Width;
+										decimal decThumbnailImageWidth = frmThumbnail.ThumbnailImage.Width;
 										decimal decThumbnailImageHeight = frmThumbnail.ThumbnailImage.Height;
 
-										decimal decBoundwWidth = new decimal(156);
+										decimal decBoundWidth = new decimal(156);
 										decimal decBoundHeight = new decimal(100);
 
 										// The box is 156 by 100. Both fitted sizes are worked out
@@ -204,10 +204,10 @@ namespace VideoThumbnailCreator
 										// height is 156*1080/1920 = 87.75, so 87, and the fitted
 										// width is 100*1920/1080 = 177.7, so 177. A zero width or
 										// height makes the decimal division throw.
-										decimal decTryResizedHeight = (decBoundwWidth * decThumbnailImageHeight) / decThumbnailImageWdith;
+										decimal decTryResizedHeight = (decBoundWidth * decThumbnailImageHeight) / decThumbnailImageWidth;
 										int intTryResizedHeight = (int)decTryResizedHeight;
 
-										decimal decTryResizedWidth = (decBoundHeight * decThumbnailImageWdith) / decThumbnailImageHeight;
+										decimal decTryResizedWidth = (decBoundHeight * decThumbnailImageWidth) / decThumbnailImageHeight;
 										int intTryResizedWidth = (int)decTryResizedWidth;
 
 										// A fitted width of at least 156 means the image is wider
@@ -216,7 +216,7 @@ namespace VideoThumbnailCreator
 										// 7. Otherwise it spans the full height and is centred
 										// horizontally: 640x480 gives width 133 at x = 78 - 66 =
 										// 12. Math.Max keeps the offset from going negative.
-										if ( intTryResizedWidth >= decBoundwWidth)
+										if ( intTryResizedWidth >= decBoundWidth)
 										{
 											gg.DrawImage(frmThumbnail.ThumbnailImage, new Rectangle(0, Math.Max(0, 50 - (intTryResizedHeight / 2)), 156, intTryResizedHeight), new Rectangle(0, 0, frmThumbnail.ThumbnailImage.Width, frmThumbnail.ThumbnailImage.Height), GraphicsUnit.Pixel);
 										}
@@ -411,23 +411,23 @@ namespace VideoThumbnailCreator
 											using (Graphics gg = Graphics.FromImage(thumbnailImageContainerBitmap))
 											{
 												gg.Clear(Color.Black);
-												decimal decThumbnailImageWdith = defaultThumbnailImage.Width;
+												decimal decThumbnailImageWidth = defaultThumbnailImage.Width;
 												decimal decThumbnailImageHeight = defaultThumbnailImage.Height;
 
-												decimal decBoundwWidth = new decimal(156);
+												decimal decBoundWidth = new decimal(156);
 												decimal decBoundHeight = new decimal(100);
 
 												// This is the same fit-and-centre calculation as the
 												// single-video path, applied to this row's
 												// thumbnail. 1920x1080 gives 156x87 at y 7, and
 												// 640x480 gives 133x100 at x 12.
-												decimal decTryResizedHeight = (decBoundwWidth * decThumbnailImageHeight) / decThumbnailImageWdith;
+												decimal decTryResizedHeight = (decBoundWidth * decThumbnailImageHeight) / decThumbnailImageWidth;
 												int intTryResizedHeight = (int)decTryResizedHeight;
 
-												decimal decTryResizedWidth = (decBoundHeight * decThumbnailImageWdith) / decThumbnailImageHeight;
+												decimal decTryResizedWidth = (decBoundHeight * decThumbnailImageWidth) / decThumbnailImageHeight;
 												int intTryResizedWidth = (int)decTryResizedWidth;
 
-												if ( intTryResizedWidth >= decBoundwWidth)
+												if ( intTryResizedWidth >= decBoundWidth)
 												{
 													gg.DrawImage(defaultThumbnailImage, new Rectangle(0, Math.Max(0, 50 - (intTryResizedHeight / 2)), 156, intTryResizedHeight), new Rectangle(0, 0, defaultThumbnailImage.Width, defaultThumbnailImage.Height), GraphicsUnit.Pixel);
 												}
