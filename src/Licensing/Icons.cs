@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-using System.Web;
 using System.Drawing;
 
 /// <summary>

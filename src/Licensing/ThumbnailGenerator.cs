@@ -1,8 +1,5 @@
 using System;
-using System.Linq;
 using System.IO;
-using System.Security.Cryptography;
-using System.Web;
 using System.Windows.Forms;
 
 namespace Licensing {
