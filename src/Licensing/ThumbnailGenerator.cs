@@ -112,7 +112,7 @@ namespace Licensing {
             try {
 
                 if (Directory.Exists(TempDirectory) == false) {
-                    DirectoryInfo createdDirectory = Directory.CreateDirectory(TempDirectory);
+                    Directory.CreateDirectory(TempDirectory);
                 }
 
                 // A new GUID per instance keeps two thumbnails from sharing one file name in the
@@ -141,7 +141,7 @@ namespace Licensing {
                 errorOutput = "";
                 lastErrorLine = "";
                 process.StartInfo.Arguments = StringLookup.c249858cd3e8625189e31b8f54d8cf976(35495) + position + StringLookup.c249858cd3e8625189e31b8f54d8cf976(4337) + videoFile + StringLookup.c249858cd3e8625189e31b8f54d8cf976(35646) + sizeArguments + StringLookup.c249858cd3e8625189e31b8f54d8cf976(35657) + imageFile + StringLookup.c249858cd3e8625189e31b8f54d8cf976(803);
-                bool started = process.Start();
+                process.Start();
                 // Reading may only begin after Start. Both pipes are drained because a full,
                 // unread pipe can stall ffmpeg before it writes the image.
                 process.BeginErrorReadLine();
