@@ -9,15 +9,14 @@ namespace Licensing
         {
             try
             {
-                String s = helpColumn;
-                if (s == String.Empty)
+                if (helpColumn == String.Empty)
                     return -1;
-                Int32 startPos = s.IndexOf(StringLookup.Get(24809));
+                Int32 startPos = helpColumn.IndexOf(StringLookup.Get(24809));
                 if (startPos < 0) return -1;
                 startPos += StringLookup.Get(24809).Length;
-                Int32 endPos = s.IndexOf(StringLookup.Get(8468), startPos);
+                Int32 endPos = helpColumn.IndexOf(StringLookup.Get(8468), startPos);
                 if (endPos < 0) return -1;
-                return Int32.Parse(s.Substring(startPos, endPos - startPos));
+                return Int32.Parse(helpColumn.Substring(startPos, endPos - startPos));
             }
             catch
             {
@@ -30,22 +29,21 @@ namespace Licensing
         {
             try
             {
-                String s = helpColumn;
-                if (s == String.Empty)
+                if (helpColumn == String.Empty)
                     return StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
 
-                Int32 startPos = s.IndexOf(StringLookup.Get(24809));
+                Int32 startPos = helpColumn.IndexOf(StringLookup.Get(24809));
                 if (startPos < 0)
                 {
-                    return helpColumn = helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
+                    return helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
                 }
                 startPos += StringLookup.Get(24809).Length;
-                Int32 endPos = s.IndexOf(StringLookup.Get(8468), startPos);
+                Int32 endPos = helpColumn.IndexOf(StringLookup.Get(8468), startPos);
                 if (endPos < 0)
                 {
-                    return helpColumn = helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
+                    return helpColumn + StringLookup.Get(24809) + score.ToString() + StringLookup.Get(8468);
                 }
-                return s.Substring(0, startPos) + score.ToString() + s.Substring(endPos, helpColumn.Length - endPos);
+                return helpColumn.Substring(0, startPos) + score.ToString() + helpColumn.Substring(endPos, helpColumn.Length - endPos);
             }
 
             catch
@@ -68,8 +66,8 @@ namespace Licensing
                 }
                 else
                 {
-                    VideoThumbnailCreator.Levenshtein obj = new VideoThumbnailCreator.Levenshtein();
-                    var result = 100 - obj.ComputeDistance(source, target);
+                    VideoThumbnailCreator.Levenshtein levenshtein = new VideoThumbnailCreator.Levenshtein();
+                    var result = 100 - levenshtein.ComputeDistance(source, target);
                     if (result > minScore && result <= maxScore)
                         return true;
                 }
@@ -86,17 +84,17 @@ namespace Licensing
         {
             try
             {
-                VideoThumbnailCreator.Levenshtein obj = new VideoThumbnailCreator.Levenshtein();
-                var result = 100 - obj.ComputeDistance(source, target);
+                VideoThumbnailCreator.Levenshtein levenshtein = new VideoThumbnailCreator.Levenshtein();
+                var result = 100 - levenshtein.ComputeDistance(source, target);
                 if (result >= 90)
                 {
-                    Int32 helpcorrupt = ReadScore(helpColumn);
-                    if (helpcorrupt == -1)
+                    Int32 storedScore = ReadScore(helpColumn);
+                    if (storedScore == -1)
                     {
                         String helpcolumn = WriteScore(result, helpColumn);
                         return new VideoThumbnailCreator.FuzzyMatchResult { IsFuzzy = true, helpcolumn = helpcolumn };
                     }
-                    if (helpcorrupt < result)
+                    if (storedScore < result)
                     {
                         String helpcolumn = WriteScore(result, helpColumn);
                         return new VideoThumbnailCreator.FuzzyMatchResult { IsFuzzy = true, helpcolumn = helpcolumn };
